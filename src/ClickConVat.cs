@@ -60,7 +60,7 @@ public class ClickConVat : MonoBehaviour
             // tap clears the bar.
             thanhmau.fillAmount -= 1f / lanclick;
             Instantiate(effectclick, new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0), Quaternion.identity);
-            if (thanhmau.fillAmount <= 0)
+            if (thanhmau.fillAmount <= 0.0001f)
             {
                 Instantiate(effectthanhcong, transform.GetChild(0).transform.position, Quaternion.identity);
                 ruongTarGet.GetComponent<Collider2D>().enabled = true;

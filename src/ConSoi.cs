@@ -77,7 +77,7 @@ public class ConSoi : MonoBehaviour
             mcam.khoa = false;
             Instantiate(effectclick, new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0), Quaternion.identity);
             thanhmau.fillAmount -= 1f / solan;
-            if (thanhmau.fillAmount <= 0)
+            if (thanhmau.fillAmount <= 0.0001f)
             {
                 Instantiate(effectThanhCong, transform.position, Quaternion.identity);
                 RuongTarget.GetComponent<Collider2D>().enabled = true;

@@ -1,0 +1,13 @@
+using UnityEngine;
+/// <summary>
+/// The scene's touch camera; a creature sets khoa to false while it is pressed.
+/// </summary>
+public class TouchCamera : MonoBehaviour
+{
+    public static TouchCamera hjhe;
+    public bool khoa = true;
+    void Awake()
+    {
+        hjhe = this;
+    }
+}
