@@ -5,11 +5,11 @@ public class Tests
 {
     static float X => Program.convat.transform.position.x;
 
-    static string Taps(string loai, int lan, int time, int taps)
+    static string Taps(string loai, int lan, int time)
     {
         Program.Scene(loai, lan, time, false);
         Program.Run("wait 0.2");
-        for (int i = 1; i < taps; i++)
+        for (int i = 1; i < lan; i++)
         {
             Program.Run("tap 400 300");
         }
@@ -20,7 +20,7 @@ public class Tests
     [Fact]
     public void ClickConVatLanclickTapsFreeTheChest()
     {
-        var s = Taps("ClickConVat", 5, 10, 5);
+        var s = Taps("ClickConVat", 5, 10);
         Assert.Contains("gone chest free", s);
         Assert.EndsWith("win", s);
     }
@@ -56,7 +56,7 @@ public class Tests
     [Fact]
     public void ConSoiSolanTapsDestroyItWithItsParentAndFreeTheChest()
     {
-        Assert.Contains("gone chest free", Taps("ConSoi", 3, 2, 3));
+        Assert.Contains("gone chest free", Taps("ConSoi", 3, 2));
         Assert.DoesNotContain(Program.convat.transform.parent.gameObject, Engine.scene);
         Assert.Contains("chest free", Program.Run("wait 2"));
     }
