@@ -24,8 +24,9 @@ public class ConSoi : MonoBehaviour
 
     void Start()
     {
-        // The parent is what gets destroyed on a win, so this object must have a parent.
+        // The parent is what gets destroyed on a win or a timeout, so this object must have a parent.
         chano = transform.parent.gameObject;
+        mcam = TouchCamera.hjhe;
         StartCoroutine(chay());
     }
     IEnumerator chay()
@@ -47,7 +48,7 @@ public class ConSoi : MonoBehaviour
         RuongTarget.GetComponent<Collider2D>().enabled = true;
         RuongTarget.GetComponent<RuongCS>().BiPha();
         mcam.khoa = true;
-        Destroy(gameObject);
+        Destroy(chano);
     }
     private void Update()
     {
