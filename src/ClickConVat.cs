@@ -43,7 +43,6 @@ public class ClickConVat : MonoBehaviour
         ControllerSound.sound.Sound5(idamthanh);
         // The chest stays unclickable while the creature is alive; every exit path re-enables it.
         ruongTarGet.GetComponent<Collider2D>().enabled = false;
-        mcam = TouchCamera.hjhe;
         gameObject.transform.GetChild(0).gameObject.SetActive(true);
         yield return new WaitForSeconds(timehanhhoanh-0.1f);
         ruongTarGet.GetComponent<Collider2D>().enabled = true;

@@ -42,7 +42,6 @@ public class ConSoi : MonoBehaviour
         {
             GetComponent<SpriteRenderer>().sortingOrder = RuongTarget.GetComponent<SpriteRenderer>().sortingOrder + 12;
         }
-        mcam = TouchCamera.hjhe;
         RuongTarget.GetComponent<Collider2D>().enabled = false;
         yield return new WaitForSeconds(timehoanthanh-0.1f);
         RuongTarget.GetComponent<Collider2D>().enabled = true;
