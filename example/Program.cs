@@ -96,6 +96,6 @@ public static class Program
         return $"{Time.time:0.00}s bar {thanhmau.fillAmount:0.00} {convat.name} "
             + (Engine.scene.Contains(convat) ? $"at {t.position.x:0.00} {t.position.y:0.00} order {hinh.sortingOrder} scale {t.localScale.x:0.0}" : "gone")
             + " chest " + (!Engine.scene.Contains(ruong) ? "broken" : ruong.GetComponent<Collider2D>().enabled ? "free" : "blocked")
-            + $" khoa {TouchCamera.hjhe.khoa} effects " + string.Join(" ", Engine.scene.Except(dat).Select(e => e.name));
+            + $" khoa {TouchCamera.instance.khoa} effects " + string.Join(" ", Engine.scene.Except(dat).Select(e => e.name));
     }
 }

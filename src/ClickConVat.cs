@@ -21,7 +21,7 @@ public class ClickConVat : MonoBehaviour
     public int idamthanh;
     void Start()
     {
-        mcam = TouchCamera.hjhe;
+        mcam = TouchCamera.instance;
         if (checkoder == false)
         {
             // Sorting is taken relative to the chest, so child 0 must carry a SpriteRenderer and

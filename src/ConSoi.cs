@@ -26,7 +26,7 @@ public class ConSoi : MonoBehaviour
     {
         // The parent is what gets destroyed on a win or a timeout, so this object must have a parent.
         chano = transform.parent.gameObject;
-        mcam = TouchCamera.hjhe;
+        mcam = TouchCamera.instance;
         StartCoroutine(chay());
     }
     IEnumerator chay()

@@ -4,10 +4,10 @@ using UnityEngine;
 /// </summary>
 public class TouchCamera : MonoBehaviour
 {
-    public static TouchCamera hjhe;
+    public static TouchCamera instance;
     public bool khoa = true;
     void Awake()
     {
-        hjhe = this;
+        instance = this;
     }
 }
